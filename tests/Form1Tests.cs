@@ -191,6 +191,19 @@ namespace MyScreenCapture.Tests
 		}
 
 		[Fact]
+		public void Info_MostraAboutEChiudiLoChiude()
+		{
+			Form1 form = Avvia();
+
+			Campo<MenuItem>( form, "Info" ).PerformClick();
+
+			About finestra = Application.OpenForms.OfType<About>().Single();
+			Assert.NotNull( Campo<PictureBox>( finestra, "IconaProgramma" ).Image );
+			Campo<Button>( finestra, "BottoneMostra" ).PerformClick();
+			Assert.True( finestra.IsDisposed );
+		}
+
+		[Fact]
 		public void Esci_ChiudeLaFinestra()
 		{
 			Form1 form = Avvia();
