@@ -77,6 +77,7 @@ namespace MyScreenCapture
 			// The HDC has to be released before the bitmap is shown or saved, since GDI+ cannot
 			// use the image while its DC is held.
 			g.ReleaseHdc( hdcPic );
+			g.Dispose();
 			AnteprimaScreenShot.SizeMode = PictureBoxSizeMode.StretchImage;
 			// The preview shares BMPTemporanea, so each new capture overwrites the image already
 			// shown and copied to the clipboard.
@@ -219,7 +220,7 @@ namespace MyScreenCapture
 			{
 				// Convert.ToByte throws OverflowException above 255, which this catch does not
 				// handle.
-				temporanea = Convert.ToByte( key.GetValue( "TempoRitardo" ) );
+				temporanea = Convert.ToByte( key.GetValue( "TempoRitardo", 10 ) );
 				RitardoCattura.Value = temporanea;
 			}
 			catch( NullReferenceException )

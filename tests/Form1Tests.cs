@@ -129,6 +129,7 @@ namespace MyScreenCapture.Tests
 		public void Impostazioni_RitornanoAlProssimoAvvio()
 		{
 			Form1 prima = Avvia();
+			Assert.Equal( 10, Campo<NumericUpDown>( prima, "RitardoCattura" ).Value );
 			Campo<NumericUpDown>( prima, "RitardoCattura" ).Value = 3;
 			Campo<RadioButton>( prima, "CatturaDopo" ).PerformClick();
 			prima.Close();
