@@ -68,12 +68,12 @@ namespace MyScreenCapture
 			salvato = false;
 			Graphics g = System.Drawing.Graphics.FromImage( BMPTemporanea );
 			IntPtr hdcPic = g.GetHdc();
-			IntPtr hWndClient = GetDC( System.IntPtr.Zero );
+			IntPtr hdcSchermo = GetDC( System.IntPtr.Zero );
 			// BitBlt copies the primary screen's device context into the bitmap at full size;
 			// GetDC with a null window returns the whole-screen DC, which ReleaseDC must hand back
 			// with the same null window.
-			BitBlt( hdcPic, 0, 0, Form1.Schermo.Larghezza, Form1.Schermo.Altezza, hWndClient, 0, 0, SRCCOPY );
-			ReleaseDC( System.IntPtr.Zero, hWndClient );
+			BitBlt( hdcPic, 0, 0, Form1.Schermo.Larghezza, Form1.Schermo.Altezza, hdcSchermo, 0, 0, SRCCOPY );
+			ReleaseDC( System.IntPtr.Zero, hdcSchermo );
 			// The HDC has to be released before the bitmap is shown or saved, since GDI+ cannot
 			// use the image while its DC is held.
 			g.ReleaseHdc( hdcPic );
