@@ -140,7 +140,7 @@ namespace MyScreenCapture
 				Sfondo = Screen.PrimaryScreen.Bounds;
 				//Inizializzo le variabili prendendole dall'oggetto rectangle (.width è la larghezza e .height è l'altezza)
 				Schermo.Larghezza = Sfondo.Width;
-				Schermo.Altezza = Screen.PrimaryScreen.Bounds.Height;
+				Schermo.Altezza = Sfondo.Height;
 			}
 		}
 
